@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -272,6 +273,29 @@ public abstract class Character : MonoBehaviour
 		{
 			animator.SetInteger(HASH_PARAM_STATE, 0);
 		}
+	}
+	
+	protected IEnumerator reactCoroutine(float ms)
+	{
+		float t = 0;
+		while (t < ms)
+		{
+			t += SceneManager.DtMs;
+			if (!GameManager.Instance.IsUpdatable() || !isInState(AnimState.IDLE))
+			{
+				// e.g. hit from a laugh or target destroy
+				yield break;
+			}
+			yield return null;
+		}
+		
+		if (!GameManager.Instance.IsUpdatable() || !isInState(AnimState.IDLE))
+		{
+			// e.g. hit from a laugh or target destroy
+			yield break;
+		}
+		
+		Shoot();
 	}
 	
 	protected void changeAnimationState(AnimState state)

@@ -84,29 +84,4 @@ public class NetworkedCharacter : Character
 		PlayerMananger.Instance.IncrementHealth(1);
 		base.Hit();
 	}
-	
-	
-	/* === PRIVATE METHODS === */
-	private IEnumerator reactCoroutine(float ms)
-	{
-		float t = 0;
-		while (t < ms)
-		{
-			t += SceneManager.DtMs;
-			if (!GameManager.Instance.IsUpdatable() || !isInState(AnimState.IDLE))
-			{
-				// e.g. hit from a laugh or target destroy
-				yield break;
-			}
-			yield return null;
-		}
-		
-		if (!GameManager.Instance.IsUpdatable() || !isInState(AnimState.IDLE))
-		{
-			// e.g. hit from a laugh or target destroy
-			yield break;
-		}
-		
-		Shoot();
-	}
 }

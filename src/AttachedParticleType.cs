@@ -1,0 +1,6 @@
+public enum AttachedParticleType
+{
+	Gunfire,
+	CharacterHit,
+	Dirt
+}

@@ -45,7 +45,7 @@ public abstract class CPUCharacter : Character
 	
 	public void SetWillResurrect(bool willResurrect)
 	{
-		this.willResurrect = true;
+		this.willResurrect = willResurrect;
 	}
 	
 	public override bool IsShootable(float reactionMs)

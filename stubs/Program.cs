@@ -23,7 +23,7 @@ public static class Program
 			{
 				lines.Enqueue(line.Trim());
 			}
-			lines.Enqueue("end");
+			lines.Enqueue(null);
 		});
 		reader.IsBackground = true;
 		reader.Start();
@@ -31,15 +31,16 @@ public static class Program
 		Application.LoadLevel("Splash");
 		Stopwatch clock = Stopwatch.StartNew();
 		double nextLineAt = 0;
+		double stopAt = double.MaxValue;
 		double frames = 0;
-		while (true)
+		while (clock.Elapsed.TotalSeconds < stopAt)
 		{
 			string line;
 			if (clock.Elapsed.TotalSeconds >= nextLineAt && lines.TryDequeue(out line))
 			{
-				nextLineAt = clock.Elapsed.TotalSeconds + (line == "end" ? 5 : 1);
-				if (line == "quit" || line == "stop") return;
-				if (line == "end") lines.Enqueue("stop");
+				nextLineAt = clock.Elapsed.TotalSeconds + 1;
+				if (line == "quit") return;
+				if (line == null) stopAt = clock.Elapsed.TotalSeconds + 5;
 				else command(line);
 			}
 
@@ -53,10 +54,12 @@ public static class Program
 	private static void command(string line)
 	{
 		string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+		int number = 0;
 		if (words.Length == 0) Engine.Tap();
-		else if (words[0] == "join" && words.Length == 3) PhotonNetwork.RemoteJoin(words[1], int.Parse(words[2]));
+		else if (words.Length > 1 && !int.TryParse(words[words.Length - 1], out number)) UnityEngine.Debug.Log("[INPUT] not a number: " + line);
+		else if (words[0] == "join" && words.Length == 3) PhotonNetwork.RemoteJoin(words[1], number);
 		else if (words[0] == "ready") PhotonNetwork.RemoteRPC("ReceiveClientReady");
-		else if (words[0] == "react" && words.Length == 2) PhotonNetwork.RemoteRPC("ReceiveReactionMs", float.Parse(words[1]));
+		else if (words[0] == "react" && words.Length == 2) PhotonNetwork.RemoteRPC("ReceiveReactionMs", (float)number);
 		else if (words[0] == "leave") PhotonNetwork.RemoteLeave();
 		else Engine.Press(words[0]);
 	}

@@ -16,10 +16,10 @@ namespace UnityEngine
 
 		public static implicit operator bool(Object o) { return o != null && o.alive; }
 
+		// note: only whole GameObjects are destroyed here
 		public static void Destroy(Object o)
 		{
-			if (o is GameObject) ((GameObject)o).destroy();
-			else if (o is Component) { o.destroyed = true; ((Component)o).gameObject.components.Remove((Component)o); }
+			((GameObject)o).destroy();
 		}
 
 		public static void DontDestroyOnLoad(Object o)

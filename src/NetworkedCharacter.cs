@@ -15,6 +15,12 @@ public class NetworkedCharacter : Character
 		}
 	}
 	
+	public override void Reset()
+	{
+		reactionMsSet = false;
+		base.Reset();
+	}
+	
 	public override bool IsShootable(float reactionMs)
 	{
 		if (isInState(AnimState.IDLE)) // handles Hit state

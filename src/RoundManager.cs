@@ -105,7 +105,7 @@ public class RoundManager : MonoBehaviour
 			item.Hit();
 			WallManager.Instance.DramaticClose(true, NextRound);
 		}
-		else if (opponent.IsShootable(player.ReactionMs))
+		else if (opponent && opponent.IsShootable(player.ReactionMs))
 		{
 			hit(opponent);
 		}

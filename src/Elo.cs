@@ -22,7 +22,7 @@ public class Elo
 	    float Q2 = Q(R2);
 	    float E1 = E(Q1, Q2);
 
-		int M = MAX(s, E1);
+		int M = Delta(s, E1);
 		if (M == 0)
 		{
 			M = won ? 1 : -1;
@@ -72,13 +72,13 @@ public class Elo
 		return q1 / (q1 + q2);
 	}
 
-	private static int MAX(float s, float e)
+	private static int Delta(float s, float e)
 	{
-		float i = K * (s - e);
-		if (i != 0 && Mathf.Abs(i) < 1)
+		float delta = K * (s - e);
+		if (delta != 0 && Mathf.Abs(delta) < 1)
 		{
-			return (i > 0 ? 1 : -1);
+			return (delta > 0 ? 1 : -1);
 		}
-		return (int)Mathf.Round(i);
+		return (int)Mathf.Round(delta);
 	}
 }

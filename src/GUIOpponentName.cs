@@ -8,12 +8,12 @@ public class GUIOpponentName : MonoBehaviour {
 
 	public void Start()
 	{
-		var temp = transform.FindChild("Sprite").GetComponentsInChildren<UITweener>();
+		var spriteTweeners = transform.FindChild("Sprite").GetComponentsInChildren<UITweener>();
 
 		tweeners = new UITweener[2];
-		for(int i = 0, tempLength = temp.Length; i < tempLength; i++)
+		for(int i = 0, cnt = spriteTweeners.Length; i < cnt; i++)
 		{
-			tweeners[temp[i].tweenGroup] = temp[i];
+			tweeners[spriteTweeners[i].tweenGroup] = spriteTweeners[i];
 		}
 
 		label = GetComponentInChildren<UILabel>();

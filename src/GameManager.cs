@@ -270,15 +270,13 @@ public class GameManager : MonoBehaviour
 		}
 		else if (bonusPts > 0)
 		{
-			int newRating = ShootoutPersistence.Instance.Rating + bonusPts;
-			ShootoutPersistence.Instance.Rating = newRating;
+			ShootoutPersistence.Instance.Rating += bonusPts;
 		}
 	}
 
 	private int summation(int n, int sum)
 	{
-	    int tmp = n * 5;
-	    sum += tmp;
+	    sum += n * 5;
 	    n--;
 	    
 		if(n <= 0)

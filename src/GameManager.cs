@@ -152,8 +152,6 @@ public class GameManager : MonoBehaviour
 						
 				GUIGame.Instance.StartHealth();
 				StartCoroutine(startIn());
-							
-				return;
 			});
 	}
 	
@@ -369,7 +367,6 @@ public class GameManager : MonoBehaviour
 			() =>
 			{
 				SceneManager.Instance.LoadScene("TitleScene");
-				return;
     		});
 	}
 	
@@ -381,7 +378,6 @@ public class GameManager : MonoBehaviour
 			() =>
 			{
 				SceneManager.Instance.LoadScene("ArcadeScene");
-				return;
     		});
 	}
 
